@@ -1,0 +1,21 @@
+using System;
+using System.Xml.Serialization;
+
+namespace pseutil
+{
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.1432")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://support.telvivio.example/api/getupdateinfo/")]
+    public partial class UpdateRes {
+        
+        /// <remarks/>
+        public bool Result;
+        
+        /// <remarks/>
+        public Info Info;
+    }
+}
