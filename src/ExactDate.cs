@@ -20,6 +20,13 @@ public partial class ExactDate : System.Web.Services.Protocols.SoapHttpClientPro
     }
     
     /// <remarks/>
+    [SoapDocumentMethodAttribute("http://support.telvivio.example/api/exactdate/GetExactDate", RequestNamespace="http://support.telvivio.example/api/exactdate/", ResponseNamespace="http://support.telvivio.example/api/exactdate/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
+    public System.DateTime GetExactDate() {
+        object[] results = this.Invoke("GetExactDate", new object[0]);
+        return ((System.DateTime)(results[0]));
+    }
+    
+    /// <remarks/>
     public System.IAsyncResult BeginGetExactDate(System.AsyncCallback callback, object asyncState) {
         return this.BeginInvoke("GetExactDate", new object[0], callback, asyncState);
     }

@@ -763,7 +763,7 @@ namespace pseutil
                 msc = new MultipleSiteConfig(log);
                 msc.Path = Path.Combine(manager.MultipleSitesDllDir, "mpse.config");
                 msc.ReadParameters();
-                if (msc.Installed == eParamStatus.No)
+                if (msc.Installed == Installed.No)
                     EnabledInsBtns(true);
                 else
                     EnabledInsBtns(false);
@@ -813,6 +813,25 @@ namespace pseutil
             langChanging = false;
 
         }
+
+        private void SupportLangCb_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (bLoaded && !langChanging && SupportLangCb.SelectedIndex != -1)
+            {
+                SetLang(Convert.ToString(SupportLangCb.SelectedValue));
+                // Списки языков заполнены заново: показываем в них значения сайта
+                string support_str = null;
+                dictionaryLang.TryGetValue(GetParameter("sl").ToUpper(), out support_str);
+                SLCb.SelectedIndex = SLCb.FindStringExact(support_str);
+                SetDbLangCbState();
+            }
+        }
+
+        private void SLCb_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (bLoaded && !langChanging && SLCb.SelectedIndex != -1)
+                SetParameter("sl", Convert.ToString(SLCb.SelectedValue).ToLower());
+        }
         #endregion
 
 
@@ -846,7 +865,13 @@ namespace pseutil
         #region BindingSource
         private void BindFields()
         {
-        
+            // Under Mono a cleared binding still writes into its control when the control's handle
+            // is created, so the handles are created before the fields are bound.
+            foreach (Control control in ServerGrp.Controls)
+            {
+                IntPtr handle = control.Handle;
+            }
+
 
             if (bDataBinding)
             {
@@ -933,6 +958,38 @@ namespace pseutil
         }
 
 
+        private void SetDbLangCbState()
+        {
+            // Выбор языка записи не должен срабатывать как изменение пользователем
+            bool posChanging_ = posChanging;
+            posChanging = true;
+            string lang = xpk.GetDBParameter("lang").ToUpper();
+            if (dictionaryLang.ContainsKey(lang))
+                DbLangCb.SelectedValue = lang;
+            else
+                DbLangCb.SelectedIndex = -1;
+            posChanging = posChanging_;
+            SetChecks(Convert.ToBoolean(xpk.GetDBParameter("dbcreated")),
+                      Convert.ToBoolean(xpk.GetDBParameter("demodb")));
+        }
+
+        private void DbLangCb_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (!bLoaded || langChanging || posChanging || DbLangCb.SelectedIndex == -1)
+                return;
+            string lang = Convert.ToString(DbLangCb.SelectedValue).ToLower();
+            for (int i = 0; i < xpk.DBinding.Count; i++)
+            {
+                if (i != xpk.DBinding.Position && ((DataRowView)xpk.DBinding[i])["lang"].ToString().Equals(lang))
+                {
+                    appkit.NotifyMsg(Message.ThereIsDbForThisLang);
+                    SetDbLangCbState();
+                    return;
+                }
+            }
+            xpk.SetDBParameter("lang", lang);
+        }
+
         private void SetSqlDir(string dir, string dirPart)
         {
             if (!dir.Equals(String.Empty))
@@ -946,6 +1003,64 @@ namespace pseutil
         #endregion
 
         #region Эвенты элементов формы
+        private void SiteNameBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (bLoaded && SiteNameBox.SelectedIndex != -1)
+            {
+                UnbindFields();
+                FillFormsData(Convert.ToInt32(SiteNameBox.SelectedValue));
+            }
+        }
+
+        private void AWTimer_Tick(object sender, EventArgs e)
+        {
+            switch ((eState)appkit.State.ProcessState)
+            {
+                case eState.RegCustomer:
+                    StateLbl.Text = appkit.GetMessage(Message.RegCustomer);
+                    return;
+                case eState.GettingLicense:
+                    StateLbl.Text = appkit.GetMessage(Message.GettingLicense);
+                    return;
+                case eState.GettingUpdate:
+                    StateLbl.Text = appkit.GetMessage(Message.GettingUpdate);
+                    return;
+                case eState.InquiryLicense:
+                    StateLbl.Text = appkit.GetMessage(Message.AcquiringLicense);
+                    return;
+                case eState.DownLoad:
+                    StateLbl.Text = appkit.GetMessage(Message.DownLoad);
+                    return;
+                case eState.GettingUpdateCompleted:
+                    ChangeVersionLbl();
+                    CheckVersion();
+                    break;
+                case eState.DownLoadCompleted:
+                    manager.SetDownloadPath();
+                    ReplaceDll();
+                    break;
+                case eState.GettingExactDateCompleted:
+                    SetRemainDays();
+                    lblDays.Visible = true;
+                    break;
+                case eState.FileNoFound:
+                    appkit.NotifyMsg(Message.FileNotFoundOnServer);
+                    break;
+                case eState.ConnectionError:
+                    appkit.NotifyMsg(Message.ConnectionError);
+                    break;
+                case eState.RegCustomerCompleted:
+                case eState.GettingLicenseCompleted:
+                case eState.InquiryLicenseCompleted:
+                    break;
+                default:
+                    return;
+            }
+            // Фоновая задача завершена
+            StateLbl.Text = appkit.GetMessage(Message.Ready);
+            appkit.State.ProcessState = eState.Idle;
+        }
+
         private void UrlSiteTb_TextChanged(object sender, EventArgs e)
         {
             xpk.SetParameter("url_base", UrlSiteTb.Text);
@@ -1087,11 +1202,20 @@ namespace pseutil
       private void RegBtn_Click(object sender, System.EventArgs e)
       {
           if (!CheckOrgName(tbOrg.Text))
+          {
               appkit.NotifyMsg(Message.WrongCustomerName);
+              return;
+          }
           if (!CheckEmail(tbEmail.Text))
+          {
               appkit.NotifyMsg(Message.WrongEmail);
+              return;
+          }
           if (!CheckAddress(tbAddress.Text) && !chkPerson.Checked)
+          {
               appkit.NotifyMsg(Message.WrongAddress);
+              return;
+          }
 
           appkit.State.ProcessState = eState.RegCustomer;
 

@@ -49,7 +49,7 @@ namespace pseutil
 		/// <summary>
 		/// Чтения параметров из файла
 		/// </summary>
-		protected override bool ReadParameters()
+		public override bool ReadParameters()
 		{
 			bool res = true;
 			string command = null, value = null;
@@ -100,7 +100,7 @@ namespace pseutil
 		/// <summary>
 		/// Записывает параметры в файл
 		/// </summary>
-		protected override void Save()
+		public override void Save()
 		{
 			Parameter p;
 

@@ -270,7 +270,7 @@ namespace pseutil
 		/// <summary>
 		/// Метод чтения параметров
 		/// </summary>
-		protected virtual bool ReadParameters() 
+		public virtual bool ReadParameters() 
 		{
 			return false;
 		}
@@ -278,7 +278,7 @@ namespace pseutil
 		/// <summary>
 		/// Метод записи, который нужно переопределить
 		/// </summary>
-		protected virtual void Save() 
+		public virtual void Save() 
 		{         
 		}
 
@@ -442,6 +442,19 @@ namespace pseutil
                 // The whole-set flag lets Save skip walking the list when nothing changed.
                 this.bUpdated = true;					
             }
+        }
+
+        /// <summary>
+        /// Возвращает значение параметра
+        /// </summary>
+        /// <param name="Name">Имя параметра</param>
+        /// <returns>Значение параметра или null, если параметра нет</returns>
+        public string GetParameter(string Name)
+        {
+            Parameter pr = GetByName(Name);
+            if (pr == null)
+                return null;
+            return pr.Value;
         }
 
 		/// <summary>

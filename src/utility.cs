@@ -109,7 +109,7 @@ namespace pseutil
          get { return ((System.Data.DataRowView)dbinding.Current).Row.RowState; }
         }
         
-        protected override bool ReadParameters()
+        public override bool ReadParameters()
         {
             bool markOK = false;
             string dbHost = null;
@@ -194,7 +194,7 @@ namespace pseutil
             return markOK;
         }
 
-        protected override void Save()
+        public override void Save()
         {
             XPathNavigator nav = doc.CreateNavigator();
             IEnumerator ie = this.parameters.GetEnumerator();
@@ -343,7 +343,8 @@ namespace pseutil
         {
             // AddNew leaves the three boolean columns as DBNull; they are set to false here so
             // that Convert.ToBoolean in Save does not fail on DBNull.
-            dbinding.AddNew();
+            // Mono's BindingSource.AddNew leaves Position on the old row, so it is moved to the new one.
+            dbinding.Position = dbinding.IndexOf(dbinding.AddNew());
             DataRowView rv = (DataRowView)dbinding.Current; 
             rv["dbcreated"] = false;
             rv["demodb"] = false;
@@ -354,6 +355,15 @@ namespace pseutil
 
     public class MessageWin : System.Windows.Forms.Form
     {
+        public MessageWin(System.Windows.Forms.Form MainWin, string Message)
+        {
+            InitializeComponent();
+            this.mw = MainWin;
+            this.mX = MainWin.Left + MainWin.Width / 2;
+            this.mY = MainWin.Top + MainWin.Height / 2;
+            this.label1.Text = Message;
+        }
+
         public string Title
 		{
 		  set{this.Text = value;}
@@ -474,6 +484,12 @@ namespace pseutil
     {
 
         public event ProcessStateChangedHandler OnProcessStateChanged;
+        public PState()
+        {
+            State st = new State();
+            st.vl = eState.Idle;
+            ps = st;
+        }
         public bool StopSignal
         {
            // Every read locks on the boxed State held in ps, so several fields read one after
@@ -492,6 +508,17 @@ namespace pseutil
         public object ProcessState
         {
             get { lock(ps) return ((State)ps).vl; }
+            set
+            {
+                lock (ps)
+                {
+                    State st = (State)ps;
+                    st.vl = (eState)value;
+                    ps = st;
+                }
+                if (OnProcessStateChanged != null)
+                    OnProcessStateChanged(value);
+            }
         }
       
         /// <summary>
@@ -654,6 +681,13 @@ namespace pseutil
                 case Lang.EN: sMessage = ENMessages.GetMessage(message); break;
             }
             NotifyMsg(sMessage);
+        }
+
+        public void NotifyMsg(string message)
+        {
+            msgWindow = new MessageWin(mainWin, message);
+            msgWindow.Title = GetMessage(Message.PSETitle);
+            msgWindow.Show();
         }
 
         public string GetMessage(Message message)

@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace pseutil.Tests
+{
+    // A fresh copy of the sample site from stubs/, listed in the IIS stand-in's
+    // applicationHost.config where Manager reads it, and the window's own helpers.
+    public class Site : IDisposable
+    {
+        public static readonly string Stubs = FindStubs();
+        public readonly string Run = Path.Combine(Path.GetTempPath(), "pseutil-test-" + Guid.NewGuid().ToString("N"));
+        public string Dir => Path.Combine(Run, "site");
+        public string Config => Path.Combine(Dir, "common", "pse.config");
+        public Main Main;
+
+        public Site()
+        {
+            CopyDir(Path.Combine(Stubs, "site"), Dir);
+            Directory.CreateDirectory(Path.Combine(Dir, "bin"));
+            Directory.CreateDirectory(Path.Combine(Run, "wwwroot"));
+            Directory.CreateDirectory("/inetsrv/config");
+            File.WriteAllText("/inetsrv/config/applicationHost.config",
+                File.ReadAllText(Path.Combine(Stubs, "applicationHost.config")).Replace("@RUN@", Run));
+            Environment.CurrentDirectory = Run;
+        }
+
+        static string FindStubs()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "stubs")))
+                dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+            return Path.Combine(dir, "stubs");
+        }
+
+        static void CopyDir(string from, string to)
+        {
+            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                string dest = Path.Combine(to, file.Substring(from.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(dest));
+                File.Copy(file, dest);
+            }
+        }
+
+        // Starts the window as Program does and picks the sample site in the site box.
+        public Main Open()
+        {
+            Main = new Main();
+            Main.Show();
+            Ctl<ComboBox>("SiteNameBox").SelectedIndex = 0;
+            return Main;
+        }
+
+        public T Ctl<T>(string name)
+        {
+            return (T)typeof(Main).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Main);
+        }
+
+        public void Click(string button)
+        {
+            Ctl<Button>(button).PerformClick();
+        }
+
+        // Pumps the window's messages until the condition holds.
+        public static void WaitFor(Func<bool> condition, int seconds = 20)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        // The texts of the open message windows, which are closed.
+        public static string[] Messages()
+        {
+            Application.DoEvents();
+            MessageWin[] wins = Application.OpenForms.OfType<MessageWin>().ToArray();
+            string[] texts = wins.Select(w => w.Controls.OfType<Label>().Single().Text).ToArray();
+            foreach (MessageWin w in wins)
+                w.Close();
+            return texts;
+        }
+
+        public void Dispose()
+        {
+            Messages();
+            if (Main != null)
+                Main.Dispose();
+            Environment.CurrentDirectory = Path.GetTempPath();
+            Directory.Delete(Run, true);
+        }
+    }
+}
