@@ -939,6 +939,8 @@ namespace pseutil
             LoginTb.Text = "";
             SqlScDb.Text = "";
             PasswdTb.Text = "";
+            // A bound ComboBox goes back to its first item on the first -1, so it is cleared twice.
+            DbLangCb.SelectedIndex = -1;
             DbLangCb.SelectedIndex = -1;
             CreateDBBtn.Enabled = true;
             SetRecNum();
@@ -967,7 +969,10 @@ namespace pseutil
             if (dictionaryLang.ContainsKey(lang))
                 DbLangCb.SelectedValue = lang;
             else
+            {
                 DbLangCb.SelectedIndex = -1;
+                DbLangCb.SelectedIndex = -1;
+            }
             posChanging = posChanging_;
             SetChecks(Convert.ToBoolean(xpk.GetDBParameter("dbcreated")),
                       Convert.ToBoolean(xpk.GetDBParameter("demodb")));
@@ -1674,7 +1679,7 @@ namespace pseutil
 
        private void SqlScDirTb_TextChanged(object sender, System.EventArgs e)
        {
-           SetSqlDir(String.Empty, SqlScDirTb.Text);
+           SetSqlDir(Path.Combine(manager.WD, SqlScDirTb.Text), SqlScDirTb.Text);
        }
      
        private void SqlDirBtn_Click(object sender, System.EventArgs e)

@@ -19,6 +19,7 @@ namespace pseutil.Tests
         public string Dir => Path.Combine(Run, "site");
         public string Config => Path.Combine(Dir, "common", "pse.config");
         public Main Main;
+        public SqlServerStandIn.TdsServer Sql;
 
         public Site()
         {
@@ -49,6 +50,14 @@ namespace pseutil.Tests
             }
         }
 
+        // Starts the SQL Server stand-in on a free port and points the site's database record at it.
+        public void StartSql()
+        {
+            Sql = new SqlServerStandIn.TdsServer(0, Path.Combine(Run, "sqldata"));
+            Sql.Start();
+            File.WriteAllText(Config, File.ReadAllText(Config).Replace("127.0.0.1,14330", "127.0.0.1," + Sql.Port));
+        }
+
         // Starts the window as Program does and picks the sample site in the site box.
         public Main Open()
         {
@@ -63,9 +72,15 @@ namespace pseutil.Tests
             return (T)typeof(Main).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Main);
         }
 
+        // Shows the tab with the button, as a user does, and clicks it.
         public void Click(string button)
         {
-            Ctl<Button>(button).PerformClick();
+            Button b = Ctl<Button>(button);
+            for (Control c = b; c != null; c = c.Parent)
+                if (c is TabPage)
+                    Ctl<TabControl>("tabMain").SelectedTab = (TabPage)c;
+            Application.DoEvents();
+            b.PerformClick();
         }
 
         // Pumps the window's messages until the condition holds.
@@ -96,6 +111,8 @@ namespace pseutil.Tests
             Messages();
             if (Main != null)
                 Main.Dispose();
+            if (Sql != null)
+                Sql.Stop();
             Environment.CurrentDirectory = Path.GetTempPath();
             Directory.Delete(Run, true);
         }
