@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -20,6 +21,7 @@ namespace pseutil.Tests
         public string Config => Path.Combine(Dir, "common", "pse.config");
         public Main Main;
         public SqlServerStandIn.TdsServer Sql;
+        public VendorServerStandIn.VendorServer Vendor;
 
         public Site()
         {
@@ -56,6 +58,33 @@ namespace pseutil.Tests
             Sql = new SqlServerStandIn.TdsServer(0, Path.Combine(Run, "sqldata"));
             Sql.Start();
             File.WriteAllText(Config, File.ReadAllText(Config).Replace("127.0.0.1,14330", "127.0.0.1," + Sql.Port));
+        }
+
+        // Starts the vendor services stand-in with the sample update 1.1, reached through the proxy setting.
+        public void StartVendor()
+        {
+            string update = Path.Combine(Run, "updates", "1.1");
+            Directory.CreateDirectory(update);
+            File.Copy(Path.Combine(Stubs, "update", "update.xml"), Path.Combine(update, "update.xml"));
+            File.WriteAllText(Path.Combine(update, "pse.dll"), "pse 1.1");
+            Vendor = new VendorServerStandIn.VendorServer(0, Path.Combine(Run, "updates"));
+            Vendor.Start();
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + Vendor.Port);
+        }
+
+        // Registers a customer at the stand-in and stores its ids in the site's pse.config.
+        public void Register()
+        {
+            RegResponse answer = new Customer().RegCustomer(new NewCustomer { Name = "Acme", Email = "acme@acme.org" });
+            File.WriteAllText(Config, File.ReadAllText(Config)
+                .Replace("<user_id></user_id>", "<user_id>" + answer.UserId + "</user_id>")
+                .Replace("<passwd></passwd>", "<passwd>" + answer.Passwd + "</passwd>"));
+        }
+
+        // Waits until the window's timer has finished the background job.
+        public void WaitIdle()
+        {
+            WaitFor(() => Ctl<AppKit>("appkit").State.ProcessState.ToString() == "Idle");
         }
 
         // Starts the window as Program does and picks the sample site in the site box.
@@ -113,6 +142,8 @@ namespace pseutil.Tests
                 Main.Dispose();
             if (Sql != null)
                 Sql.Stop();
+            if (Vendor != null)
+                Vendor.Stop();
             Environment.CurrentDirectory = Path.GetTempPath();
             Directory.Delete(Run, true);
         }
