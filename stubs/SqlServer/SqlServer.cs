@@ -7,7 +7,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -15,7 +14,7 @@ using System.Threading;
 
 namespace SqlServerStandIn
 {
-    public class TdsServer
+    public class TdsServer : StandIns.LoopbackServer
     {
         const byte PreLogin = 0x12, Login7 = 0x10, SqlBatch = 0x01, TabularResult = 0x04;
         const string Name = @"\[((?:[^\]]|\]\])*)\]|([^\s;\[\]]+)";
@@ -23,21 +22,15 @@ namespace SqlServerStandIn
         static readonly Regex Drop = new Regex(@"^\s*drop\s+database\s+(?:" + Name + @")\s*;?\s*$", RegexOptions.IgnoreCase);
         static readonly Regex Use = new Regex(@"^\s*use\s+(?:" + Name + @")\s*;?\s*$", RegexOptions.IgnoreCase);
 
-        readonly TcpListener listener;
         readonly string dataDir;
         readonly List<TcpClient> clients = new List<TcpClient>();
 
         public TdsServer(int port, string dataDir)
+            : base(port)
         {
             this.dataDir = dataDir;
             Directory.CreateDirectory(dataDir);
             File.AppendAllText(EntryPath("master"), "");
-            listener = new TcpListener(IPAddress.Loopback, port);
-        }
-
-        public int Port
-        {
-            get { return ((IPEndPoint)listener.LocalEndpoint).Port; }
         }
 
         public static void Main(string[] args)
@@ -49,32 +42,10 @@ namespace SqlServerStandIn
             Thread.Sleep(Timeout.Infinite);
         }
 
-        public void Start()
-        {
-            listener.Start();
-            new Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        TcpClient client = listener.AcceptTcpClient();
-                        lock (clients)
-                            clients.Add(client);
-                        new Thread(() => Serve(client)) { IsBackground = true }.Start();
-                    }
-                }
-                catch (SocketException)
-                {
-                    // stopped
-                }
-            }) { IsBackground = true }.Start();
-        }
-
         // Stops listening and drops the open connections, as a server that goes down.
-        public void Stop()
+        public override void Stop()
         {
-            listener.Stop();
+            base.Stop();
             lock (clients)
                 clients.ForEach(c => c.Close());
         }
@@ -84,8 +55,10 @@ namespace SqlServerStandIn
             return Path.Combine(dataDir, database.ToLowerInvariant() + ".sql");
         }
 
-        void Serve(TcpClient client)
+        protected override void Serve(TcpClient client)
         {
+            lock (clients)
+                clients.Add(client);
             using (client)
             using (NetworkStream stream = client.GetStream())
             {

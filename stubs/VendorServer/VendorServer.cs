@@ -11,7 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Sockets;
 using System.Security;
 using System.Text;
@@ -20,7 +19,7 @@ using System.Xml;
 
 namespace VendorServerStandIn
 {
-    public class VendorServer
+    public class VendorServer : StandIns.LoopbackServer
     {
         const string Soap = "http://schemas.xmlsoap.org/soap/envelope/";
         const string Api = "http://support.telvivio.example/api/";
@@ -31,20 +30,14 @@ namespace VendorServerStandIn
             public string Passwd, Email;
         }
 
-        readonly TcpListener listener;
         readonly string updatesDir;
         readonly List<Customer> customers = new List<Customer>();
         readonly List<string> inquiries = new List<string>();
 
         public VendorServer(int port, string updatesDir)
+            : base(port)
         {
             this.updatesDir = updatesDir;
-            listener = new TcpListener(IPAddress.Loopback, port);
-        }
-
-        public int Port
-        {
-            get { return ((IPEndPoint)listener.LocalEndpoint).Port; }
         }
 
         // The licence inquiries received, as "user UserId, payment PaymentMethod".
@@ -62,32 +55,7 @@ namespace VendorServerStandIn
             Thread.Sleep(Timeout.Infinite);
         }
 
-        public void Start()
-        {
-            listener.Start();
-            new Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        TcpClient client = listener.AcceptTcpClient();
-                        new Thread(() => Serve(client)) { IsBackground = true }.Start();
-                    }
-                }
-                catch (SocketException)
-                {
-                    // stopped
-                }
-            }) { IsBackground = true }.Start();
-        }
-
-        public void Stop()
-        {
-            listener.Stop();
-        }
-
-        void Serve(TcpClient client)
+        protected override void Serve(TcpClient client)
         {
             using (client)
             using (NetworkStream stream = client.GetStream())
