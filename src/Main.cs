@@ -865,8 +865,8 @@ namespace pseutil
         #region BindingSource
         private void BindFields()
         {
-            // Under Mono a cleared binding still writes into its control when the control's handle
-            // is created, so the handles are created before the fields are bound.
+            // В Mono снятая привязка ещё пишет в свой элемент, когда создаётся его окно,
+            // поэтому окна элементов создаются до привязки полей
             foreach (Control control in ServerGrp.Controls)
             {
                 IntPtr handle = control.Handle;
@@ -939,7 +939,7 @@ namespace pseutil
             LoginTb.Text = "";
             SqlScDb.Text = "";
             PasswdTb.Text = "";
-            // A bound ComboBox goes back to its first item on the first -1, so it is cleared twice.
+            // Привязанный список после первого -1 возвращается к первому элементу: сбрасываем дважды
             DbLangCb.SelectedIndex = -1;
             DbLangCb.SelectedIndex = -1;
             CreateDBBtn.Enabled = true;
