@@ -358,6 +358,8 @@ namespace pseutil
         public MessageWin(System.Windows.Forms.Form MainWin, string Message)
         {
             InitializeComponent();
+            // Load centres the box on the main window; under Mono CenterScreen would move it afterwards.
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.mw = MainWin;
             this.mX = MainWin.Left + MainWin.Width / 2;
             this.mY = MainWin.Top + MainWin.Height / 2;

@@ -1,6 +1,7 @@
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -26,8 +27,14 @@ namespace pseutil.Tests
                 Assert.Equal(-1, site.Ctl<ComboBox>("DbLangCb").SelectedIndex);
                 Assert.Equal("", site.Ctl<TextBox>("ServerTb").Text);
                 site.Ctl<TextBox>("ServerTb").Text = "host";
+                site.Main.Location = new System.Drawing.Point(10, 20);
                 site.Click("NewRecordBtn");
+                MessageWin win = Application.OpenForms.OfType<MessageWin>().Single();
+                Assert.Equal("PSE Utility", win.Text);
+                Assert.Equal(site.Main.Left + site.Main.Width / 2, win.Left + win.Width / 2);
+                Assert.False(site.Main.Enabled);
                 Assert.Equal(new[] { "All fields should be filled" }, Site.Messages());
+                Assert.True(site.Main.Enabled);
                 Assert.Equal("2 из 2", site.Ctl<TextBox>("DbNumTb").Text);
 
                 Fill(site, "ru");
