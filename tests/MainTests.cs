@@ -26,6 +26,19 @@ namespace pseutil.Tests
         }
 
         [Fact]
+        public void StartWithoutPseSitesSaysSo()
+        {
+            using (Site site = new Site())
+            {
+                File.Delete(site.Config);
+                site.Main = new Main();
+                site.Main.Show();
+                Assert.Equal(new[] { "PSE-based sites not found." }, Site.Messages());
+                Assert.Empty(site.Ctl<ComboBox>("SiteNameBox").Items);
+            }
+        }
+
+        [Fact]
         public void SaveWritesChangedSettingsIntoPseConfig()
         {
             using (Site site = new Site())
