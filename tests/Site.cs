@@ -57,7 +57,7 @@ namespace pseutil.Tests
         {
             Sql = new SqlServerStandIn.TdsServer(0, Path.Combine(Run, "sqldata"));
             Sql.Start();
-            File.WriteAllText(Config, File.ReadAllText(Config).Replace("127.0.0.1,14330", "127.0.0.1," + Sql.Port));
+            Edit("127.0.0.1,14330", "127.0.0.1," + Sql.Port);
         }
 
         // Starts the vendor services stand-in with the sample update 1.1, reached through the proxy setting.
@@ -72,13 +72,25 @@ namespace pseutil.Tests
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + Vendor.Port);
         }
 
+        // Changes the site's pse.config.
+        public void Edit(string from, string to)
+        {
+            File.WriteAllText(Config, File.ReadAllText(Config).Replace(from, to));
+        }
+
+        // Refreshes the site list and picks the sample site again, as a user does after a change.
+        public void Repick()
+        {
+            Click("RefreshBtn");
+            Ctl<ComboBox>("SiteNameBox").SelectedIndex = 0;
+        }
+
         // Registers a customer at the stand-in and stores its ids in the site's pse.config.
         public void Register()
         {
             RegResponse answer = new Customer().RegCustomer(new NewCustomer { Name = "Acme", Email = "acme@acme.org" });
-            File.WriteAllText(Config, File.ReadAllText(Config)
-                .Replace("<user_id></user_id>", "<user_id>" + answer.UserId + "</user_id>")
-                .Replace("<passwd></passwd>", "<passwd>" + answer.Passwd + "</passwd>"));
+            Edit("<user_id></user_id>", "<user_id>" + answer.UserId + "</user_id>");
+            Edit("<passwd></passwd>", "<passwd>" + answer.Passwd + "</passwd>");
         }
 
         // Waits until the window's timer has finished the background job.

@@ -45,9 +45,8 @@ namespace pseutil.Tests
                 Assert.False(site.Ctl<Button>("RegBtn").Enabled);
 
                 // The same e-mail for another site.
-                File.WriteAllText(site.Config, File.ReadAllText(site.Config).Replace("<user_id>1</user_id>", "<user_id></user_id>"));
-                site.Click("RefreshBtn");
-                site.Ctl<ComboBox>("SiteNameBox").SelectedIndex = 0;
+                site.Edit("<user_id>1</user_id>", "<user_id></user_id>");
+                site.Repick();
                 site.Ctl<CheckBox>("AgreeChk").Checked = false;
                 site.Ctl<CheckBox>("AgreeChk").Checked = true;
                 Fill(site, "Acme Ltd", "INFO@acme.org", "1 Main Street");
@@ -63,7 +62,7 @@ namespace pseutil.Tests
             using (Site site = new Site())
             {
                 site.StartVendor();
-                File.WriteAllText(site.Config, File.ReadAllText(site.Config).Replace("<user_id></user_id>", "<user_id>7</user_id>"));
+                site.Edit("<user_id></user_id>", "<user_id>7</user_id>");
                 site.Open();
                 site.Click("LicenseBtn");
                 site.WaitIdle();
@@ -71,8 +70,7 @@ namespace pseutil.Tests
 
                 File.Copy(Path.Combine(Site.Stubs, "site", "common", "pse.config"), site.Config, true);
                 site.Register();
-                site.Click("RefreshBtn");
-                site.Ctl<ComboBox>("SiteNameBox").SelectedIndex = 0;
+                site.Repick();
                 site.Click("LicenseBtn");
                 site.WaitIdle();
                 Assert.Equal(new[] { "Access dynied" }, Site.Messages());
@@ -116,9 +114,8 @@ namespace pseutil.Tests
                 Assert.Equal("1.1", site.Ctl<Label>("NewVersionLbl").Text);
                 Assert.True(site.Ctl<Button>("UpdateBtn").Enabled);
 
-                File.WriteAllText(site.Config, File.ReadAllText(site.Config).Replace("<version>1.0</version>", "<version>1.1</version>"));
-                site.Click("RefreshBtn");
-                site.Ctl<ComboBox>("SiteNameBox").SelectedIndex = 0;
+                site.Edit("<version>1.0</version>", "<version>1.1</version>");
+                site.Repick();
                 site.Click("CheckUpdateBtn");
                 site.WaitIdle();
                 Assert.Equal(new[] { "The version has been installed yet" }, Site.Messages());
@@ -140,9 +137,8 @@ namespace pseutil.Tests
                 site.WaitIdle();
                 Assert.Equal(new[] { "Connection error" }, Site.Messages());
 
-                File.WriteAllText(site.Config, File.ReadAllText(site.Config).Replace("<user_id></user_id>", "<user_id>1</user_id>"));
-                site.Click("RefreshBtn");
-                site.Ctl<ComboBox>("SiteNameBox").SelectedIndex = 0;
+                site.Edit("<user_id></user_id>", "<user_id>1</user_id>");
+                site.Repick();
                 site.Ctl<CheckBox>("chkPay").Checked = true;
                 foreach (string button in new[] { "LicenseBtn", "BuyBtn", "CheckUpdateBtn" })
                 {
