@@ -588,9 +588,6 @@ namespace pseutil
             return sMessage;
         }
     }
-    /// <summary>
-    /// There is no text for DownLoad here, so in English it shows as an empty string.
-    /// </summary>
     public static class ENMessages
     {
 
@@ -628,6 +625,7 @@ namespace pseutil
                 case Message.AllFieldsNotFilled: sMessage = "All fields should be filled"; break;
                 case Message.FileNotFoundOnServer: sMessage = "Program file is not found on server"; break;
                 case Message.FileNotFound: sMessage = "File not found"; break;
+                case Message.DownLoad: sMessage = "Downloading update"; break;
                 case Message.SitesNotFound: sMessage = "PSE-based sites not found."; break;
                 case Message.DBNotCreated: sMessage = "Database is not created."; break;
                 case Message.AttemptToConDBFailed: sMessage = "Attempt to connect to sql server failed."; break;
