@@ -237,7 +237,8 @@ namespace pseutil
             }
             else
             {
-                ShowMsg(Message.SitesNotFound);
+                // В Mono окно, заблокированное до первого показа, не принимает ввод, поэтому сообщение ждёт показа окна
+                BeginInvoke(new Action<Message>(ShowMsg), new object[] { Message.SitesNotFound });
             }
         }
 
