@@ -765,9 +765,9 @@ namespace pseutil
                 msc.Path = Path.Combine(manager.MultipleSitesDllDir, "mpse.config");
                 msc.ReadParameters();
                 if (msc.Installed == Installed.No)
-                    EnabledInsBtns(true);
-                else
                     EnabledInsBtns(false);
+                else
+                    EnabledInsBtns(true);
                 manager.ProgVersion = msc.GetParameter("version");
                 manager.AssemblyVersion = msc.GetParameter("assemblyversion");
                 manager.Culture = msc.GetParameter("culture");
