@@ -534,7 +534,7 @@ namespace pseutil
                     Site sm = (Site)enumerator.Current;
 
                     /* get working directory */
-                    string rootPath = sm.Applications["/"].VirtualDirectories["/"].PhysicalPath;
+                    string rootPath = Environment.ExpandEnvironmentVariables(sm.Applications["/"].VirtualDirectories["/"].PhysicalPath);
                     RootPath = rootPath;
 
                     /* there is pse.config inside so pse is installed */

@@ -27,7 +27,7 @@ namespace pseutil
             string rootPath;
             string root = "/";
 			/* get working directory */
-			rootPath = site.Applications[root].VirtualDirectories[root].PhysicalPath;
+			rootPath = Environment.ExpandEnvironmentVariables(site.Applications[root].VirtualDirectories[root].PhysicalPath);
 			wd = rootPath;
 			// Must match the file that Manager.Populate probes to decide that the component is
 			// installed in a site.

@@ -62,11 +62,14 @@ namespace pseutil.Tests
         {
             using (Site site = new Site())
             {
+                // IIS keeps a path such as the default site's with environment variables.
                 string host = "/inetsrv/config/applicationHost.config";
-                File.WriteAllText(host, File.ReadAllText(host).Replace(site.Run + "/wwwroot", site.Dir).Replace("Default Web Site", "Second"));
+                Environment.SetEnvironmentVariable("PSEUTIL_TEST_RUN", site.Run);
+                File.WriteAllText(host, File.ReadAllText(host).Replace(site.Run + "/wwwroot", "%PSEUTIL_TEST_RUN%/site").Replace("Default Web Site", "Second"));
                 Manager manager = new Manager(new Logger());
                 Assert.Equal(2, manager.PSites.Count);
                 Assert.Equal("Second", manager.PSites.GetById(0).Name);
+                Assert.Equal(site.Config, manager.PSites.GetById(0).PseConfigPath);
                 Assert.Equal("PSE Sample", manager.PSites.GetById(1).Name);
                 Assert.Null(manager.PSites.GetById(2));
                 manager.Populate();
