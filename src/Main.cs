@@ -1043,7 +1043,15 @@ namespace pseutil
                     break;
                 case eState.DownLoadCompleted:
                     manager.SetDownloadPath();
-                    ReplaceDll();
+                    try
+                    {
+                        ReplaceDll();
+                    }
+                    catch (IOException ex)
+                    {
+                        log.LogError(3002, ex.Message);
+                        appkit.NotifyMsg(ex.Message);
+                    }
                     break;
                 case eState.GettingExactDateCompleted:
                     SetRemainDays();
@@ -1542,6 +1550,7 @@ namespace pseutil
                   catch (IOException ex)
                   {
                       log.LogError(3002, ex.Message);
+                      appkit.NotifyMsg(ex.Message);
                   };
 
               }

@@ -427,7 +427,21 @@ namespace pseutil
                     // file is overwritten; InstallPse then registers it again and restarts the
                     // sites.
                     RemovePse();
-                    File.Copy(pathToNewVerApp, mDllDest, true);
+                    try
+                    {
+                        File.Copy(pathToNewVerApp, mDllDest, true);
+                    }
+                    catch
+                    {
+                        // The old copy goes back into the cache and the sites run on with it.
+                        Publish pub = new Publish();
+                        pub.GacInstall(mDllDest);
+                        foreach (PseSite smp in sites.Sites)
+                        {
+                            smp.Start();
+                        }
+                        throw;
+                    }
                     // Short pause after copying, before the new file is used.
                     System.Threading.Thread.Sleep(1000);
                     InstallPse();
@@ -438,7 +452,16 @@ namespace pseutil
                     // is null and this throws.
                     site.Stop();
                     string destDll = Path.Combine(site.WD, "bin", this.dllName);
-                    File.Copy(pathToNewVerApp, destDll, true);
+                    try
+                    {
+                        File.Copy(pathToNewVerApp, destDll, true);
+                    }
+                    catch
+                    {
+                        // The site runs on with its old library.
+                        site.Start();
+                        throw;
+                    }
                     System.Threading.Thread.Sleep(1000);
                     UpdateWebConfig(site.WebConfigPath); 
                     site.Start();

@@ -54,6 +54,13 @@ namespace pseutil.Tests
 
                 Pick(site, Update(site, "1.3"));
                 Assert.True(site.Ctl<Button>("UpdateBtn").Enabled);
+                // A copy that fails leaves the site running on its old version.
+                Directory.Delete(Path.Combine(site.Dir, "bin"));
+                site.Click("UpdateBtn");
+                Site.Messages();
+                Assert.Equal(ObjectState.Started, site.Ctl<Manager>("manager").Site.Site.State);
+                Assert.Contains("<version>1.0</version>", File.ReadAllText(site.Config));
+                Directory.CreateDirectory(Path.Combine(site.Dir, "bin"));
                 site.Click("UpdateBtn");
                 AssertInstalled(site, "1.3");
             }
@@ -124,6 +131,13 @@ namespace pseutil.Tests
                 msc.ReadParameters();
                 Assert.Equal(Installed.Yes, msc.Installed);
                 Assert.Equal("1.2", msc.GetParameter("version"));
+
+                // A copy that fails puts the old library back and starts the sites again.
+                manager.PathToNVA = Path.Combine(site.Run, "missing", "pse.dll");
+                Assert.ThrowsAny<IOException>(() => manager.ReplaceDll());
+                Assert.Equal("pse 1.2", File.ReadAllText(gac));
+                foreach (PseSite s in manager.PSites.Sites)
+                    Assert.Equal(ObjectState.Started, s.Site.State);
 
                 manager.RemovePse();
                 Assert.False(File.Exists(gac));
