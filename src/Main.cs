@@ -463,7 +463,14 @@ namespace pseutil
                 sqlcommand.CommandText = commandString;
                 try
                 {
-                    sqlcommand.ExecuteNonQuery();
+                    // Скрипт выполняется по пакетам: строка GO разделяет пакеты и серверу не передаётся
+                    foreach (string batch in Regex.Split(commandString, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+                    {
+                        if (batch.Trim().Length == 0)
+                            continue;
+                        sqlcommand.CommandText = batch;
+                        sqlcommand.ExecuteNonQuery();
+                    }
                 }
                 catch (Exception ex)
                 {

@@ -83,12 +83,14 @@ namespace pseutil.Tests
             {
                 site.StartSql();
                 Directory.Move(Path.Combine(site.Dir, "sql"), Path.Combine(site.Dir, "scripts"));
+                File.AppendAllText(Path.Combine(site.Dir, "scripts", "pse_en.sql"), "GO\nCREATE TABLE news (id int)\ngo\n");
                 site.Open();
                 site.Ctl<TextBox>("SqlScDirTb").Text = "scripts";
                 site.Click("CreateDBBtn");
                 Assert.Empty(Site.Messages());
                 string entry = Path.Combine(site.Run, "sqldata", "pse_en.sql");
                 Assert.Contains("CREATE TABLE pages", File.ReadAllText(entry));
+                Assert.Contains("CREATE TABLE news", File.ReadAllText(entry));
                 Assert.False(site.Ctl<Button>("CreateDBBtn").Enabled);
                 Assert.True(site.Ctl<Button>("DeleteDBBtn").Enabled);
                 string config = File.ReadAllText(site.Config);

@@ -1,7 +1,8 @@
 // Stand-in for SQL Server: a small MS-TDS 7.x server on 127.0.0.1 for pseutil's DBConnector.
 // Prelogin is answered with "encryption not supported", any login is accepted, and SQL batches
 // work on databases kept as entries (<name>.sql files) in its data folder:
-// CREATE DATABASE, DROP DATABASE and USE act on the entries; any other batch is recorded, as
+// CREATE DATABASE, DROP DATABASE and USE act on the entries; a batch with a GO line is refused,
+// as SQL Server does (GO only separates batches in client tools); any other batch is recorded, as
 // given, in the current database's entry. Errors go back as ERROR tokens, as SQL Server's.
 // Usage: SqlServer.exe PORT [DATA-FOLDER]   (the folder defaults to "data" beside the program)
 using System;
@@ -21,6 +22,7 @@ namespace SqlServerStandIn
         static readonly Regex Create = new Regex(@"^\s*create\s+database\s+(?:" + Name + @")\s*;?\s*$", RegexOptions.IgnoreCase);
         static readonly Regex Drop = new Regex(@"^\s*drop\s+database\s+(?:" + Name + @")\s*;?\s*$", RegexOptions.IgnoreCase);
         static readonly Regex Use = new Regex(@"^\s*use\s+(?:" + Name + @")\s*;?\s*$", RegexOptions.IgnoreCase);
+        static readonly Regex Go = new Regex(@"^\s*go\s*$", RegexOptions.IgnoreCase | RegexOptions.Multiline);
 
         readonly string dataDir;
         readonly List<TcpClient> clients = new List<TcpClient>();
@@ -140,6 +142,8 @@ namespace SqlServerStandIn
                         db = name;
                     }
                 }
+                else if (Go.IsMatch(sql))
+                    w.Error(102, 1, 15, "Incorrect syntax near 'GO'.");
                 else
                     File.AppendAllText(EntryPath(db), sql + Environment.NewLine + "GO" + Environment.NewLine);
             }
