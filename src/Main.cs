@@ -1711,7 +1711,11 @@ namespace pseutil
            {
                dir = folderDlg.SelectedPath;
                int dirLen = dir.Length;
-               dirPart =  dir.Substring(parLen, dirLen - parLen) + "\\";
+               // Папка вне рабочей директории сайта (и сама она) хранится полным путём
+               if (dir.StartsWith(manager.WD + Path.DirectorySeparatorChar))
+                   dirPart =  dir.Substring(parLen, dirLen - parLen) + "\\";
+               else
+                   dirPart = dir + "\\";
                dir = folderDlg.SelectedPath + "\\";
                SetSqlDir(dir, dirPart);
            }

@@ -85,6 +85,20 @@ namespace pseutil.Tests
                 Directory.Move(Path.Combine(site.Dir, "sql"), Path.Combine(site.Dir, "scripts"));
                 File.AppendAllText(Path.Combine(site.Dir, "scripts", "pse_en.sql"), "GO\nCREATE TABLE news (id int)\ngo\n");
                 site.Open();
+                // The folder button, answered with the site's own folder, keeps its full path.
+                Timer ok = new Timer { Interval = 100 };
+                ok.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f != site.Main);
+                    if (dialog != null)
+                    {
+                        ok.Stop();
+                        dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                    }
+                };
+                ok.Start();
+                site.Click("SqlDirBtn");
+                Assert.Equal(site.Dir + "\\", site.Ctl<TextBox>("SqlScDirTb").Text);
                 site.Ctl<TextBox>("SqlScDirTb").Text = "scripts";
                 site.Click("CreateDBBtn");
                 Assert.Empty(Site.Messages());
