@@ -271,10 +271,10 @@ namespace pseutil
                     BindFields();
                     AWTimer.Enabled = true;
                     AWTimer.Start();
+                    xpk.Updated = false;
+                    bDataBinding = true;
+                    EnabledFields(true);
                 }
-                xpk.Updated = false;
-                bDataBinding = true;
-                EnabledFields(true);
             }
         }
 
