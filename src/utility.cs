@@ -152,6 +152,7 @@ namespace pseutil
                         if (collection["demodb"] != null)
                             if (collection["demodb"].Value.Equals("yes"))
                                 bDemo = true;
+                        dbHost = dbName = dbLogin = dbPass = dbFile = null;
                         foreach(XmlNode node in node0.ChildNodes)
                             if (!node.Name.Equals("#comment")) 
                             {
@@ -166,10 +167,8 @@ namespace pseutil
                                 else if(node.Name.Equals("sqlscdbfile"))
                                     dbFile = node.InnerText;
                             }
-                        // dbHost, dbName, dbLogin, dbPass and dbFile are declared outside the loop
-                        // and never reset, so a language element that lacks one of these child
-                        // elements inherits the value from the previous language element instead
-                        // of getting null.
+                        // dbHost, dbName, dbLogin, dbPass and dbFile are reset for each language
+                        // element, so one that lacks a child element gets null for it.
                         DataRow myNewRow = dt.NewRow();
                         myNewRow["lang"] = node0.Name;
                         myNewRow["hostname"] = dbHost;
@@ -825,12 +824,12 @@ namespace pseutil
                 builder.IntegratedSecurity = true;
             }
             this.connectString = builder.ConnectionString;
-            this.conn.ConnectionString = this.connectString;
             bool result = true;
             try
             {
-                // Opening a connection that is already open throws, and that case is logged as a
-                // failure.
+                // A connection that is already open refuses the new connection string, and that
+                // case is logged as a failure.
+                this.conn.ConnectionString = this.connectString;
                 this.conn.Open();
             }
             catch (Exception e)
@@ -884,11 +883,12 @@ namespace pseutil
         }
 
         /// <summary>
-        /// Neither overload closes or disposes conn; the caller must call CloseConnection
-        /// separately.
+        /// Disposing closes and disposes conn.
         /// </summary>
         protected virtual void Dispose(bool Disposing)
         {
+            if (Disposing)
+                this.conn.Dispose();
         }
 
         public void Dispose()
