@@ -53,8 +53,7 @@ namespace pseutil
                 InitializeComponent();
                 appkit = new AppKit();
                 appkit.MainWin = this;
-                Logger logger = new Logger();
-                log = logger;
+                log = new Logger();
                 bLoaded = false;
                 langChanging = false;
                 posChanging = false;
@@ -146,8 +145,7 @@ namespace pseutil
         {
             WebClient wcl = new WebClient();
             wcl.Headers.Add("user-agent", appkit.UserAgent);
-            Manager manager_ = manager;
-            string fileurl = String.Format("{0}/download/pse/{1}/pse.dll", manager_.DownLoadSite, manager_.DownLoadDir);
+            string fileurl = String.Format("{0}/download/pse/{1}/pse.dll", manager.DownLoadSite, manager.DownLoadDir);
             try
             {
                 wcl.DownloadFile(fileurl, manager.ToDownLoad);
@@ -216,14 +214,11 @@ namespace pseutil
         private void PopulateSiteNames()
         {
             dictionarySiteNames = new SortedDictionary<string, string>();
-            PseSite site;
             // Если сайты введены в DataSource, то заполняем комбобокс
-            Manager manager_ = this.manager;
-            if (manager_.PSites.Count > 0)
+            if (manager.PSites.Count > 0)
             {
-                foreach (PseSite site_ in manager_.PSites.Sites)
+                foreach (PseSite site in manager.PSites.Sites)
                 {
-                    site = site_;
                     dictionarySiteNames.Add(Convert.ToString(site.Id), site.Name);
                 }
                 SiteNameBox.DataSource = null;
@@ -555,11 +550,10 @@ namespace pseutil
         private void SetRULocalization()
         {
             string t = "PSE утилита";
-            Manager manager_ = manager;
-            if (!manager_.SiteSelected)
+            if (!manager.SiteSelected)
                 Text = t;
             else
-                Text = manager_.Site.Name + " - " + t;
+                Text = manager.Site.Name + " - " + t;
             tabMain.TabPages[0].Text = "Сайт";
             SiteNameLbl.Text = "Имя сайта";
             UrlSiteLbl.Text = "URL сайта";
@@ -656,11 +650,10 @@ namespace pseutil
         private void SetENLocalization()
         {
             string t = "PSE Utility";
-            Manager manager_ = manager;
-            if (!manager_.SiteSelected)
+            if (!manager.SiteSelected)
                 Text = t;
             else
-                Text = manager_.Site.Name + " - " + t;
+                Text = manager.Site.Name + " - " + t;
 
             SiteNameLbl.Text = "Site name";
             tabMain.TabPages[0].Text = "Site";
@@ -749,12 +742,11 @@ namespace pseutil
 
         private void SetRemainDays()
         {
-            AppKit appkit_ = appkit;
-            if (appkit_.Lang == Lang.RU)
+            if (appkit.Lang == Lang.RU)
             {
                 lblDays.Text = string.Format("Осталось {0} дней", License.RemainDays);
             }
-            else if (appkit_.Lang == Lang.EN)
+            else if (appkit.Lang == Lang.EN)
             {
                 lblDays.Text = string.Format("Remain {0} days", License.RemainDays);
             }
@@ -889,11 +881,11 @@ namespace pseutil
                 ServerTb.DataBindings.Clear();
                 SqlScDb.DataBindings.Clear();
             }
-            DbTb.DataBindings.Add(new Binding("Text", (object)xpk.DBinding, "dbname", true));
-            LoginTb.DataBindings.Add(new Binding("Text", (object)xpk.DBinding, "login", true));
-            PasswdTb.DataBindings.Add(new Binding("Text", (object)xpk.DBinding, "password", true));
-            ServerTb.DataBindings.Add(new Binding("Text", (object)xpk.DBinding, "hostname", true));
-            SqlScDb.DataBindings.Add(new Binding("Text", (object)xpk.DBinding, "sqlscdbfile", true));
+            DbTb.DataBindings.Add(new Binding("Text", xpk.DBinding, "dbname", true));
+            LoginTb.DataBindings.Add(new Binding("Text", xpk.DBinding, "login", true));
+            PasswdTb.DataBindings.Add(new Binding("Text", xpk.DBinding, "password", true));
+            ServerTb.DataBindings.Add(new Binding("Text", xpk.DBinding, "hostname", true));
+            SqlScDb.DataBindings.Add(new Binding("Text", xpk.DBinding, "sqlscdbfile", true));
             if (xpk.DBinding.Count == 0)
                 NewRecord();
             else
@@ -1138,9 +1130,8 @@ namespace pseutil
       #region SetDataToServer
       private void SaveBtn_Click(object sender, System.EventArgs e)
       {
-          XMLParameterKeeper xpk_ = xpk;
-          if (xpk_.Updated)
-              xpk_.Save();
+          if (xpk.Updated)
+              xpk.Save();
       }
       #endregion
 
@@ -1336,19 +1327,18 @@ namespace pseutil
       {
           CanAcquire(b);
           LicenseBtn.Enabled = b;
-          AgreeChk.Enabled = Convert.ToByte(!b) != 0;
+          AgreeChk.Enabled = !b;
           CheckUpdateBtn.Enabled = b;
           UserRegistratedLbl.Visible = b;
 
       }
       private void SetLicenseOwner()
       {
-          AppKit appkit_ = appkit;
-          if (appkit_.Lang == Lang.RU)
+          if (appkit.Lang == Lang.RU)
           {
               LicenseToLbl.Text = "Владелец лицензии: " + License.Owner;
           }
-          else if (appkit_.Lang == Lang.EN)
+          else if (appkit.Lang == Lang.EN)
           {
               LicenseToLbl.Text = "License to: " + License.Owner;
           }
@@ -1358,12 +1348,11 @@ namespace pseutil
       {
           TrialLicenseChk.Checked = false;
           LicenseChk.Checked = false;
-          AppKit appkit_ = appkit;
-          if (appkit_.Lang == Lang.RU)
+          if (appkit.Lang == Lang.RU)
           {
               LicenseToLbl.Text = "Владелец лицензии: -";
           }
-          else if (appkit_.Lang == Lang.EN)
+          else if (appkit.Lang == Lang.EN)
           {
               LicenseToLbl.Text = "License to: -";
           }
@@ -1671,7 +1660,7 @@ namespace pseutil
 
        private void EnabledInsBtns(bool b)
        {
-           InstallBtn.Enabled = Convert.ToByte(!b) != 0;
+           InstallBtn.Enabled = !b;
            RemoveBtn.Enabled = b;
            tabUpdating.Enabled = b;
        }
