@@ -179,30 +179,18 @@ namespace pseutil
         private bool CheckDBFields()
         {
             bool ret = true;
-            if (!ServerTb.Text.Equals(String.Empty))
-                ret = true;
-            else
+            if (ServerTb.Text.Equals(String.Empty))
                 ret = false;
-            if (!DbTb.Text.Equals(String.Empty))
-                ret = ret;
-            else
+            if (DbTb.Text.Equals(String.Empty))
                 ret = false;
-            if (!SqlScDb.Text.Equals(String.Empty))
-                ret = ret;
-            else
+            if (SqlScDb.Text.Equals(String.Empty))
                 ret = false;
-            if (!LoginTb.Text.Equals(String.Empty))
-                ret = ret;
-            else
+            if (LoginTb.Text.Equals(String.Empty))
                 ret = false;
-            if (!PasswdTb.Text.Equals(String.Empty))
-                ret = ret;
-            else
+            if (PasswdTb.Text.Equals(String.Empty))
                 ret = false;
             if (DbLangCb.SelectedIndex == -1)
                 ret = false;
-            else if (ret)
-                ret = ret;
             if (!ret)
                 appkit.NotifyMsg(Message.AllFieldsNotFilled);
             return ret;
