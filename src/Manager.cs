@@ -87,25 +87,21 @@ namespace pseutil
 
             progVersion = "0";
 
-            string appHostConfig, rootPath, pseConfigPath, PseFileName;
-
             downLoadSite = "http://www.vendor.example";        
             // Pointing ServerManager at applicationHost.config means sites are read from the
             // server's IIS configuration.
             appHostConfig = Environment.SystemDirectory +"\\inetsrv\\config\\applicationHost.config";
-            this.appHostConfig = appHostConfig;
             
             mgr = new ServerManager (appHostConfig);
                      
             // Begins with a separator because Populate appends it to the site root by plain
             // concatenation.
-            pseConfigPath = this.pseConfigPath = @"\common\pse.config";          
-            PseFileName = "pse.dll";
-            dllName = PseFileName;           
+            pseConfigPath = @"\common\pse.config";          
+            dllName = "pse.dll";           
             
             toDownLoad = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), 
                                       "Downloads", 
-                                      PseFileName);
+                                      dllName);
             bPopulate = false;
             bSiteSelected = false;
             multipleSites = false;
@@ -113,13 +109,12 @@ namespace pseutil
             /* checks wether there 
              * are multiple sites 
              */
-            string multiSitesDirName = Environment.GetEnvironmentVariable("PSE_DIR",
+            multipleSitesDllDir = Environment.GetEnvironmentVariable("PSE_DIR",
                                            EnvironmentVariableTarget.Machine);
-            multipleSitesDllDir = multiSitesDirName;
 
             // A machine-level PSE_DIR variable switches to shared mode: one library copy in that
             // folder, registered in the global assembly cache and used by all sites.
-            if (multiSitesDirName != null) 
+            if (multipleSitesDllDir != null) 
             {
                 multipleSites = true;
                 mDllDest = Path.Combine(multipleSitesDllDir, dllName);
@@ -541,8 +536,6 @@ namespace pseutil
 
         public void Populate() 
         {
-            IEnumerator<Site> enumerator;
-
             // Clearing keeps the id counter, so ids after a second Populate do not start again at
             // 0.
             if (bPopulate) 
@@ -550,21 +543,16 @@ namespace pseutil
                 sites.Clear();
             }
 
-            using (enumerator = mgr.Sites.GetEnumerator())
+            foreach (Site sm in mgr.Sites)
             {
-                while (enumerator.MoveNext())
+                /* get working directory */
+                string rootPath = Environment.ExpandEnvironmentVariables(sm.Applications["/"].VirtualDirectories["/"].PhysicalPath);
+                RootPath = rootPath;
+
+                /* there is pse.config inside so pse is installed */
+                if (File.Exists(rootPath + pseConfigPath))
                 {
-                    Site sm = (Site)enumerator.Current;
-
-                    /* get working directory */
-                    string rootPath = Environment.ExpandEnvironmentVariables(sm.Applications["/"].VirtualDirectories["/"].PhysicalPath);
-                    RootPath = rootPath;
-
-                    /* there is pse.config inside so pse is installed */
-                    if (File.Exists(rootPath + pseConfigPath))
-                    {
-                        sites.Add(new PseSite(sm));
-                    }
+                    sites.Add(new PseSite(sm));
                 }
             }
 

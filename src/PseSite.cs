@@ -24,14 +24,12 @@ namespace pseutil
 		/// </summary>
 		private void Init() 
 		{
-            string rootPath;
             string root = "/";
 			/* get working directory */
-			rootPath = Environment.ExpandEnvironmentVariables(site.Applications[root].VirtualDirectories[root].PhysicalPath);
-			wd = rootPath;
+			wd = Environment.ExpandEnvironmentVariables(site.Applications[root].VirtualDirectories[root].PhysicalPath);
 			// Must match the file that Manager.Populate probes to decide that the component is
 			// installed in a site.
-			pseConfigPath = Path.Combine(rootPath, "common", "pse.config");
+			pseConfigPath = Path.Combine(wd, "common", "pse.config");
 			webConfigPath = Path.Combine(wd, "web.config");
 		}
 		#endregion
