@@ -484,7 +484,7 @@ namespace pseutil
         {
             conn.Server = xpk.GetDBParameter("hostname");
             conn.DBName = "master";
-            conn.License = xpk.GetDBParameter("login");
+            conn.Login = xpk.GetDBParameter("login");
             conn.Password = xpk.GetDBParameter("password");
             bool b = conn.EstablishConnection();
 

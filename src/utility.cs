@@ -272,19 +272,19 @@ namespace pseutil
                      XmlNode nodeName = doc.CreateElement("dbname");
                      XmlNode dataName = doc.CreateTextNode(row["dbname"].ToString());
                      nodeName.AppendChild(dataName);
-                     XmlNode nodePass = doc.CreateElement("login");
-                     XmlNode dataPass = doc.CreateTextNode(row["login"].ToString());
-                     nodePass.AppendChild(dataPass);
-                     XmlNode nodePassWeb = doc.CreateElement("password");
-                     XmlNode dataPassWeb = doc.CreateTextNode(row["password"].ToString());
-                     nodePassWeb.AppendChild(dataPassWeb);
+                     XmlNode nodeLogin = doc.CreateElement("login");
+                     XmlNode dataLogin = doc.CreateTextNode(row["login"].ToString());
+                     nodeLogin.AppendChild(dataLogin);
+                     XmlNode nodePassword = doc.CreateElement("password");
+                     XmlNode dataPassword = doc.CreateTextNode(row["password"].ToString());
+                     nodePassword.AppendChild(dataPassword);
                      // The child elements are written in the order hostname, dbname, login,
                      // password, sqlscdbfile; the reader matches children by name, so this order
                      // does not matter when reading.
                      NodeAsParam.AppendChild(nodeHost);
                      NodeAsParam.AppendChild(nodeName);
-                     NodeAsParam.AppendChild(nodePass);
-                     NodeAsParam.AppendChild(nodePassWeb);
+                     NodeAsParam.AppendChild(nodeLogin);
+                     NodeAsParam.AppendChild(nodePassword);
                      NodeAsParam.AppendChild(nodeFile);
                      NodeAsRoot.AppendChild(NodeAsParam);
                      }
@@ -444,7 +444,7 @@ namespace pseutil
             // Re-enables the owner that the Load handler disabled, so the main window stays
             // modal-locked only while this box is open.
             if (this.mw != null)
-                ((Main)this.mw).Enabled = true;
+                this.mw.Enabled = true;
         }
 
         private int mX;
@@ -459,7 +459,7 @@ namespace pseutil
             this.Top = this.mY - this.Height / 2;
             int addforResize, messageHight;
             if (this.mw != null)
-                ((Main)this.mw).Enabled = false;
+                this.mw.Enabled = false;
             // Rough line count at about 25 characters per line; each line adds 7 pixels. For
             // example, 80 characters gives 3 lines, so 21 pixels are added; up to 49 characters no
             // growth happens, because growth starts only above one line.
@@ -711,7 +711,7 @@ namespace pseutil
         private string connectString;
         private SqlConnection conn;
         private SqlCommand cmd;
-        private Logger vl;
+        private Logger log;
         private string errline;
         private bool sqllocal;
         
@@ -724,9 +724,9 @@ namespace pseutil
             this.conn = new SqlConnection();
         }
         
-        public DBConnector(Logger vlog) 
+        public DBConnector(Logger log) 
         {
-            vl = vlog;
+            this.log = log;
             InitParameters();
         }     
         
@@ -737,8 +737,8 @@ namespace pseutil
 
         public Logger Logger
         {
-            get { return vl; }
-            set { vl = value; }
+            get { return log; }
+            set { log = value; }
         }
         public string Server
         {
@@ -750,7 +750,7 @@ namespace pseutil
             get { return strDBName; }
             set { strDBName = value; }
         }
-        public string License
+        public string Login
         {
             get { return strUser; }
             set { strUser = value; }
@@ -791,7 +791,7 @@ namespace pseutil
             }
             catch (Exception e)
             {
-                vl.LogError(4003, e);
+                log.LogError(4003, e);
                 this.conn.Close();
                 return null;
             }
@@ -834,7 +834,7 @@ namespace pseutil
             }
             catch (Exception e)
             {
-                vl.LogError(4001, e);
+                log.LogError(4001, e);
                 result = false;
             }
             return result;
@@ -849,7 +849,7 @@ namespace pseutil
             }
             catch (Exception e)
             {
-                vl.LogError(4002, e);
+                log.LogError(4002, e);
                 this.conn.Close();
                 result = false;
             }
@@ -870,10 +870,10 @@ namespace pseutil
             {
                 // The failure is logged twice, once with the exception and once with the command
                 // text, and the command text is also kept in errline.
-                vl.LogError(4004, e);
+                log.LogError(4004, e);
                 string str = "Attempt to execute sql command failed: " + SqlCmd;
                 this.errline = str;
-                vl.LogError(4003, str);
+                log.LogError(4003, str);
                 // The connection is closed on any command failure, so later calls need a fresh
                 // EstablishConnection.
                 this.conn.Close();
