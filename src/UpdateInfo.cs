@@ -29,14 +29,14 @@ namespace pseutil
 		}
 		
 		/// <remarks/>
-		public System.IAsyncResult BeginRegCustomer(int UserId, string Passwd, System.AsyncCallback callback, object asyncState) {
+		public System.IAsyncResult BeginGetUpdateInfo(int UserId, string Passwd, System.AsyncCallback callback, object asyncState) {
 			return this.BeginInvoke("GetUpdateInfo", new object[] {
 						UserId,
 						Passwd}, callback, asyncState);
 		}
 		
 		/// <remarks/>
-		public UpdateRes EndRegCustomer(System.IAsyncResult asyncResult) {
+		public UpdateRes EndGetUpdateInfo(System.IAsyncResult asyncResult) {
 			object[] results = this.EndInvoke(asyncResult);
 			return ((UpdateRes)(results[0]));
 		}
