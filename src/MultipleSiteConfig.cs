@@ -110,7 +110,7 @@ namespace pseutil
 			/// write parameters
 			if (bUpdated) 
 			{
-				IEnumerator en = (IEnumerator)this.parameters.GetEnumerator();
+				IEnumerator en = this.parameters.GetEnumerator();
                 
 				//По именам элементов будем добавлять информацию в XML
 				if (en.MoveNext())

@@ -154,8 +154,7 @@ namespace pseutil
 		public bool IsMatchName(Parameter pr)
 		{
 			bool res = false;
-            string s = name;
-            if (pr.name == s)
+            if (pr.name == name)
 			{
 				res = true;
 			}
@@ -329,7 +328,7 @@ namespace pseutil
             {
                do 
                {
-                   Parameter pr = (Parameter)en.Current;
+                   Parameter pr = en.Current;
                    if (pr.Updated) 
                    {
                        pr.Updated = false;
@@ -469,7 +468,7 @@ namespace pseutil
 		public bool IsPatameter(string Name) 
 		{
 			bool res = false;
-            Parameter pr, pm;
+            Parameter pr;
             Parameter pmm = new Parameter(0, false, Name, "");           
             pr = parameters.Find(pmm.IsMatchName);
 			if (pr != null)
@@ -488,8 +487,7 @@ namespace pseutil
             // Duplicate names are dropped, and the first entry added wins. Only this path keeps
             // num in step with the list.
             Parameter pr, pm;
-            string nm = parameter.Name;
-            pm = new Parameter(0, false, nm, "");            
+            pm = new Parameter(0, false, parameter.Name, "");            
             pr = parameters.Find(pm.IsMatchName);
             if (pr == null)
             {
