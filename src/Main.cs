@@ -242,11 +242,11 @@ namespace pseutil
                     UpdateBtn.Enabled = false;
                     if (!GetParameter("user_id").Equals(""))
                     {
-                        CanAcquire2(true);
+                        SetUserRegistered(true);
                     }
                     else
                     {
-                        CanAcquire2(false);
+                        SetUserRegistered(false);
                     }
 
                     Localization();
@@ -1311,7 +1311,7 @@ namespace pseutil
            BuyBtn.Enabled = b;
            CheckUpdateBtn.Enabled = b;
       }
-      private void CanAcquire2(bool b)
+      private void SetUserRegistered(bool b)
       {
           CanAcquire(b);
           LicenseBtn.Enabled = b;
