@@ -559,7 +559,7 @@ namespace pseutil
 
 
             tabMain.TabPages[1].Text = "SQL Сервер";
-            ServerGrp.Text = "Данные"; ;
+            ServerGrp.Text = "Данные";
             ServerLbl.Text = "Сервер";
             DbLbl.Text = "База данных";
             LoginLbl.Text = "Логин";
@@ -1535,7 +1535,7 @@ namespace pseutil
                   {
                       log.LogError(3002, ex.Message);
                       appkit.NotifyMsg(ex.Message);
-                  };
+                  }
 
               }
           }
