@@ -168,13 +168,21 @@ namespace pseutil
         }
         private void ReplaceDll()
         {
-            manager.ReplaceDll();
-            SetParameter("version", manager.ProgVersion);
-            SetParameter("assemblyversion", manager.AssemblyVersion);
-            SetParameter("culture", manager.Culture);
-            SetParameter("publickeytoken", manager.PublicKeyToken);
-            VerLbl.Text = GetParameter("version");
-            Save();
+            try
+            {
+                manager.ReplaceDll();
+                SetParameter("version", manager.ProgVersion);
+                SetParameter("assemblyversion", manager.AssemblyVersion);
+                SetParameter("culture", manager.Culture);
+                SetParameter("publickeytoken", manager.PublicKeyToken);
+                VerLbl.Text = GetParameter("version");
+                Save();
+            }
+            catch (IOException ex)
+            {
+                log.LogError(3002, ex.Message);
+                appkit.NotifyMsg(ex.Message);
+            }
         }
         private bool CheckDBFields()
         {
@@ -1030,15 +1038,7 @@ namespace pseutil
                     break;
                 case eState.DownLoadCompleted:
                     manager.SetDownloadPath();
-                    try
-                    {
-                        ReplaceDll();
-                    }
-                    catch (IOException ex)
-                    {
-                        log.LogError(3002, ex.Message);
-                        appkit.NotifyMsg(ex.Message);
-                    }
+                    ReplaceDll();
                     break;
                 case eState.GettingExactDateCompleted:
                     SetRemainDays();
@@ -1527,16 +1527,7 @@ namespace pseutil
               }
               else
               {
-                  try
-                  {
-                      ReplaceDll();
-                  }
-                  catch (IOException ex)
-                  {
-                      log.LogError(3002, ex.Message);
-                      appkit.NotifyMsg(ex.Message);
-                  }
-
+                  ReplaceDll();
               }
           }
       }
